@@ -13,13 +13,13 @@ namespace calvabex.net35
     class axImageMetaDataHelper
     {
         /// <summary>
-        /// The file is opened for reading and writing, so a read-only file throws here. Only the
-        /// first frame's metadata is shown.
+        /// The file is opened for reading only, shared with other programs. Only the first frame's
+        /// metadata is shown.
         /// </summary>
         public static void ShowMetaData(string fn_)
         {
             // to operate with images
-            using (Stream imageStreamSource = File.Open(fn_, FileMode.Open))
+            using (Stream imageStreamSource = File.Open(fn_, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 BitmapDecoder decoder = BitmapDecoder.Create(imageStreamSource,
                     BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.None);
@@ -71,9 +71,7 @@ namespace calvabex.net35
                 BitmapFrame firstFrame = pngDecoder.Frames[0];
 
                 InPlaceBitmapMetadataWriter inPlaceBitmapMetadataWriter = firstFrame.CreateInPlaceBitmapMetadataWriter();
-                // The pairs are written only when TrySave succeeds. The method still returns true
-                // when it fails, even though nothing was written.
-                if (inPlaceBitmapMetadataWriter.TrySave())
+                // The pairs are set first, then TrySave writes them; its outcome is the result.
                 {
                     MessageBox.Show(fn_ + ": " + aData_.Length);
                     {
@@ -99,8 +97,8 @@ namespace calvabex.net35
                     }
                 }
 
+                result = inPlaceBitmapMetadataWriter.TrySave();
                 stream.Close();
-                result = true;
             }
             catch (Exception ex)
             {
