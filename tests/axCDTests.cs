@@ -14,12 +14,11 @@ namespace calvabex.net35.Tests
             {
                 timer.Tick += (sender, e) =>
                 {
-                    foreach (Form form in Application.OpenForms)
-                    {
-                        timer.Stop();
-                        (accept ? form.AcceptButton : form.CancelButton).PerformClick();
+                    if (Application.OpenForms.Count == 0)
                         return;
-                    }
+                    timer.Stop();
+                    Form form = Application.OpenForms[0];
+                    (accept ? form.AcceptButton : form.CancelButton).PerformClick();
                 };
                 timer.Start();
                 axCD.NewFolderBrowserDialog(null, currFolder, out newFolder, out resultOK,
