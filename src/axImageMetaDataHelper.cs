@@ -64,9 +64,10 @@ namespace calvabex.net35
             string[] aData_)
         {
             bool result = false;
+            Stream stream = null;
             try
             {
-                Stream stream = new FileStream(fn_, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
+                stream = new FileStream(fn_, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
                 var pngDecoder = new PngBitmapDecoder(stream, BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.OnDemand);
                 BitmapFrame firstFrame = pngDecoder.Frames[0];
 
@@ -98,12 +99,16 @@ namespace calvabex.net35
                 }
 
                 result = inPlaceBitmapMetadataWriter.TrySave();
-                stream.Close();
             }
             catch (Exception ex)
             {
                 result = false;
                 MessageBox.Show("ex: " + ex.ToString());
+            }
+            finally
+            {
+                if (stream != null)
+                    stream.Close();
             }
             return result;
         }
