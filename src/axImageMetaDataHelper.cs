@@ -82,7 +82,7 @@ namespace calvabex.net35
                             {
                                 inPlaceBitmapMetadataWriter.SetQuery(
                                     aData_[i],
-                                    (object)(aData_[i + 1]));
+                                    aData_[i + 1]);
 
                                 MessageBox.Show(
                                     fn_ +
